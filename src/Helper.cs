@@ -49,6 +49,7 @@ namespace WebLabelingActiveXConfigurator
 
                 foreach (string sid in profileListKey.GetSubKeyNames())
                 {
+                    // Case ignored: Mono's registry keeps key names in lower case.
                     if (!sid.StartsWith(UserSidPrefix, StringComparison.OrdinalIgnoreCase))
                     {
                         continue;
