@@ -63,9 +63,14 @@ namespace WebLabelingActiveXConfigurator
             LogHelper.Instance.Log(string.Format("registryKey: {0}", registryKey));
             LogHelper.Instance.Log(string.Format("subKey: {0}", subKey));
 
-            // The opened key is not disposed here.
-            RegistryKey userKey = registryKey.OpenSubKey(subKey);
-            bool res = userKey != null;
+            bool res;
+
+            // The key is disposed at once, so no handle stays open into a hive that is unloaded
+            // later.
+            using (RegistryKey userKey = registryKey.OpenSubKey(subKey))
+            {
+                res = userKey != null;
+            }
 
             LogHelper.Instance.Log(string.Format("result: {0}", res));
 
