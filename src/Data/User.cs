@@ -48,7 +48,7 @@ namespace WebLabelingActiveXConfigurator.Data
 
                 if (!IsCurrent)
                 {
-                    str = string.Format(string.Format(@"{0}\{1}{2}", BaseKeyName, BaseRegistrySubKeyName, Name));
+                    str = string.Format(@"{0}\{1}{2}", BaseKeyName, BaseRegistrySubKeyName, Name);
                 }
                 else
                 {
@@ -72,7 +72,7 @@ namespace WebLabelingActiveXConfigurator.Data
 
                 if (!IsCurrent)
                 {
-                    str = string.Format(string.Format(@"{0}{1}\", BaseRegistrySubKeyName, Name));
+                    str = string.Format(@"{0}{1}\", BaseRegistrySubKeyName, Name);
                 }
                 else
                 {
