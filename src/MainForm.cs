@@ -24,10 +24,6 @@ namespace WebLabelingActiveXConfigurator
         {
             InitializeComponent();
 
-            // Flags are parsed here, before the form is shown, because ShowUsers and the Shown
-            // handler both read Auto.
-            CheckCommandLineArguments();
-
             Text = string.Format(
                 "Web Labeling ActiveX Configurator [{0}]",
                 Application.ProductVersion);
@@ -39,6 +35,10 @@ namespace WebLabelingActiveXConfigurator
                 string.Format(
                     "--> {0}", 
                     Application.ProductName));
+
+            // Flags are parsed here, before the form is shown, because ShowUsers and the Shown
+            // handler both read Auto. The log is already on, so their entries are kept.
+            CheckCommandLineArguments();
         }
         
         #endregion
