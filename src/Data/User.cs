@@ -52,7 +52,7 @@ namespace WebLabelingActiveXConfigurator.Data
                 }
                 else
                 {
-                    str = string.Format(string.Format(@"{0}", BaseKeyName));
+                    str = BaseKeyName;
                 }
 
                 return (str);
