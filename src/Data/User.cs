@@ -102,7 +102,7 @@ namespace WebLabelingActiveXConfigurator.Data
             {
                 RegistryKey baseKey = (IsCurrent) ? Registry.CurrentUser : Registry.LocalMachine;
 
-                return (baseKey); ;
+                return (baseKey);
             }
         }
 
